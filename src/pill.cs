@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-public class Pill : Control
+public partial class Pill : Button
 {
     private readonly bool _primary;
     private bool _hover;
@@ -16,12 +16,20 @@ public class Pill : Control
     {
         Text = text;
         _primary = primary;
+        FlatStyle = FlatStyle.Flat;
+        FlatAppearance.BorderSize = 0;
+        UseVisualStyleBackColor = false;
         BackColor = Color.FromArgb(32, 22, 17);
+        ForeColor = Color.FromArgb(255, 243, 230);
+        Cursor = Cursors.Hand;
         DoubleBuffered = true;
         Font = new Font("Segoe UI", 9.25f, primary ? FontStyle.Bold : FontStyle.Regular);
         // Together with DoubleBuffered this draws into a buffer and skips background erasing, so
         // hovering does not flicker.
         SetStyle(ControlStyles.OptimizedDoubleBuffer | ControlStyles.AllPaintingInWmPaint, true);
+        // UserPaint hands all drawing to OnPaint below, and double buffering avoids flicker while
+        // the pill is redrawn.
+        SetStyle(ControlStyles.UserPaint | ControlStyles.AllPaintingInWmPaint | ControlStyles.OptimizedDoubleBuffer, true);
     }
 
     protected override void OnPaint(PaintEventArgs e)
@@ -30,6 +38,9 @@ public class Pill : Control
         Color gold = Color.FromArgb(196, 161, 107), brown = Color.FromArgb(139, 107, 51), cream = Color.FromArgb(255, 243, 230);
         Color fill = _primary ? (_hover ? Color.FromArgb(210, 176, 125) : gold) : (_hover ? Color.FromArgb(73, 39, 19) : Color.FromArgb(57, 33, 16));
         Color text = _primary ? Color.FromArgb(53, 35, 29) : cream;
+        // Disabled text uses a fixed muted colour because user painting skips the default disabled
+        // look.
+        if (!Enabled) text = Color.FromArgb(150, 130, 110);
         Color edge = _primary ? gold : brown;
         // The shape is inset by one pixel on each side, so the 1.4 and 2 pixel edges are not
         // clipped at the control border.
@@ -39,6 +50,9 @@ public class Pill : Control
             using (Pen pen = new Pen(edge, 1.4f)) e.Graphics.DrawPath(pen, p);
             // A thicker gold outline on top of the normal edge shows keyboard focus.
             if (Focused) using (Pen pen = new Pen(gold, 2f)) e.Graphics.DrawPath(pen, p);
+            // The highlight is inset 22 pixels from each side at y=6. Below a width of 45 its
+            // start lies past its end.
+            using (Pen hi = new Pen(Color.FromArgb(145, 220, 188, 143), 2)) { hi.StartCap = LineCap.Round; hi.EndCap = LineCap.Round; e.Graphics.DrawLine(hi, 22, 6, Width - 23, 6); }
         }
         TextRenderer.DrawText(e.Graphics, Text, Font, ClientRectangle, text,
             TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.NoPadding | TextFormatFlags.EndEllipsis);
