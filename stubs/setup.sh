@@ -2,7 +2,8 @@
 # stand-in server (stopped when the shell exits), builds src/ for that release in a temp copy (the
 # checkout is not changed) and makes a sandbox HOME that trusts the server's certificate.
 # PART_SIZE, if set, is the release's part size. Sets RELEASE (the server's folder), PAYLOAD, SANDBOX
-# and the function downloadsetup, which runs that DownloadSetup.exe under Mono with the sandbox HOME.
+# and the function downloadsetup, which runs that DownloadSetup.exe under Mono with the sandbox HOME
+# (for at most TIMEOUT seconds, if set).
 ROOT=$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)
 WORK=$(mktemp -d)
 trap 'kill $SERVER 2>/dev/null; rm -rf "$WORK"' EXIT
@@ -20,4 +21,4 @@ dotnet build -c Release "$WORK/src" -v q -nologo >"$WORK/build.log" || { cat "$W
 SANDBOX=$WORK/home
 mkdir "$SANDBOX"
 HOME=$SANDBOX cert-sync --user "$RELEASE/localhost.crt" >/dev/null
-downloadsetup() { HOME=$SANDBOX mono "$WORK/src/bin/Release/net48/DownloadSetup.exe" "$@"; }
+downloadsetup() { HOME=$SANDBOX ${TIMEOUT:+timeout $TIMEOUT} mono "$WORK/src/bin/Release/net48/DownloadSetup.exe" "$@"; }
