@@ -24,7 +24,9 @@ cancels() { downloadsetup & click 166 355 && wait $! && [ ! -e "$SANDBOX/.local/
 check "Cancel with nothing running closes the window" cancels
 
 installs() {
-  downloadsetup >"$WORK/app.out" & click 362 355 && within test -f "$installed" && sleep 2 && click 362 355 && wait $! &&
+  downloadsetup >"$WORK/app.out" & pid=$!
+  # Open App takes Install Now's place once the installer has exited, so it is clicked until the window closes.
+  click 362 355 && within test -f "$installed" && within eval 'click 362 355; sleep 1; ! kill -0 $pid 2>/dev/null' && wait $pid &&
     within grep -q "velviRix Business Solution started" "$WORK/app.out"
 }
 check "Install Now installs the app and Open App starts it" installs
