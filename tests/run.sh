@@ -22,6 +22,8 @@ check "verify downloads and checks the release without installing" verifies
 
 cancels() { downloadsetup & click 166 355 && wait $! && [ ! -e "$SANDBOX/.local/share/velviRix Business Solution" ]; }
 check "Cancel with nothing running closes the window" cancels
+stalled() { kill -STOP $SERVER; downloadsetup --verify-download "$WORK/stalled" & pid=$!; click 166 355; wait $pid; code=$?; kill -CONT $SERVER; [ $code = 2 ]; }
+check "Cancel ends a run whose server does not answer" stalled
 
 installs() {
   downloadsetup >"$WORK/app.out" & pid=$!
